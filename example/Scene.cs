@@ -13,12 +13,11 @@ public static class Scene {
     public static NPC AddNpc(params GameObject[] skins) {
         var gameObject = new GameObject();
         gameObject.AddComponent<UnityEngine.AI.NavMeshAgent>().speed = 200;
-        var spriteRenderer = gameObject.AddComponent<SpriteRenderer>();
         var npc = gameObject.AddComponent<NPC>();
         foreach (var skin in skins) {
-            Engine.Set(skin.AddComponent<SpriteAnimator>(), "spriteRenderer", spriteRenderer);
+            Engine.Set(skin.AddComponent<SpriteAnimator>(), "spriteRenderer", skin.AddComponent<SpriteRenderer>());
         }
-        Engine.Set(npc, "spriteRenderer", spriteRenderer);
+        Engine.Set(npc, "spriteRenderer", gameObject.AddComponent<SpriteRenderer>());
         Engine.Set(npc, "skins", skins);
         Engine.Set(npc, "colorPulseCurve", AnimationCurve.Linear(0, 0, 1, 1));
         return npc;

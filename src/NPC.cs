@@ -112,7 +112,7 @@ public class NPC : MonoBehaviour {
         // Blink progress runs from 0 to 1 over the incubation. For example, with incubationTime 2
         // and timer 0.5, it evaluates the curve at 0.75.
         var color = Color.Lerp(currentColor, newColor, colorPulseCurve.Evaluate((incubationTime - timer) / incubationTime));
-        spriteAnimator.SpriteRenderer.color = color;
+        spriteRenderer.color = color;
     }
 
     private void ResetTimer() {

@@ -31,12 +31,12 @@ public class ScriptTests {
 
     [Fact]
     public void NpcLooksAndWalks() {
-        Assert.Single(skins, skin => skin.activeSelf);
+        var shown = Assert.Single(skins, skin => skin.activeSelf);
         Hold(100, 0.1f);
         npc.transform.position = default;
         Engine.Tick(1);
         Engine.Tick(1);
-        Assert.Equal((true, 100f), (npc.SpriteRenderer.flipX, npc.transform.position.x));
+        Assert.Equal((true, 100f), (shown.GetComponent<SpriteRenderer>().flipX, npc.transform.position.x));
         npc.Attracted = false;
         Engine.Tick(100);
         var position = npc.transform.position;
