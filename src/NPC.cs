@@ -46,7 +46,7 @@ public class NPC : MonoBehaviour {
     /// Cancels any rotation the agent applied this frame. Facing is shown only through flipX.
     /// </summary>
     private void LateUpdate() {
-        transform.rotation = Quaternion.Euler(0, 0, 0);
+        transform.rotation = Quaternion.identity;
     }
 
     private void UpdateDestination() {

@@ -18,7 +18,7 @@ public record struct Vector3(float x, float y, float z) {
 }
 
 public record struct Quaternion(Vector3 eulerAngles) {
-    public static Quaternion Euler(float x, float y, float z) => new(new(x, y, z));
+    public static Quaternion identity => default;
 }
 
 public record struct Color(float r, float g, float b) {
