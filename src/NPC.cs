@@ -111,8 +111,7 @@ public class NPC : MonoBehaviour {
     private void BlinkColor(Color newColor) {
         // Blink progress runs from 0 to 1 over the incubation. For example, with incubationTime 2
         // and timer 0.5, it evaluates the curve at 0.75.
-        var color = Color.Lerp(currentColor, newColor, colorPulseCurve.Evaluate((incubationTime - timer) / incubationTime));
-        spriteRenderer.color = color;
+        spriteRenderer.color = Color.Lerp(currentColor, newColor, colorPulseCurve.Evaluate((incubationTime - timer) / incubationTime));
     }
 
     private void ResetTimer() {
